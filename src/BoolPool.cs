@@ -1,0 +1,59 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class BoolPool : MonoBehaviour
+{
+    [SerializeField]
+    private Ball bamoder;
+    [SerializeField]
+    private Transform HidePar;
+    public Transform par;
+    private Stack<Ball> pool = new Stack<Ball>();
+    public static BoolPool Instance = null;
+    private int test = 0;
+
+
+    public void SetModel(Ball ball)
+    {
+        bamoder = ball;
+    }
+
+    private void Awake()
+    {
+        Instance = this;
+    }
+
+    public Ball GetBall()
+    {
+        Ball _ball;
+        // Reused balls keep their old size and sprite; callers must call SetValue after getting
+        // one.
+        if (pool.Count > 0)
+        {
+            _ball = pool.Pop();
+        }
+        else
+        {
+            _ball = GameObject.Instantiate<Ball>(bamoder);
+            _ball.name = test.ToString();
+            _ball.transform.SetParent(par);
+            test++;
+        }
+        // Physics stays off so the held ball does not fall until released.
+        _ball.GetComponent<Rigidbody2D>().simulated = false;
+        _ball.gameObject.SetActive(true);
+        return _ball;
+    }
+
+    /// <summary>
+    /// Callers must not return a ball twice, or the stack would hand out the same object twice.
+    /// </summary>
+    public void ReturnBall(Ball target)
+    {
+        target.GetComponent<Rigidbody2D>().simulated = false;
+        target.gameObject.SetActive(false);
+        target.GetComponent<Rigidbody2D>().simulated = false;
+        pool.Push(target);
+    }
+}
