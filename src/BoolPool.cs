@@ -32,6 +32,8 @@ public class BoolPool : MonoBehaviour
         if (pool.Count > 0)
         {
             _ball = pool.Pop();
+            _ball.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+            _ball.GetComponent<Rigidbody2D>().angularVelocity = 0;
         }
         else
         {

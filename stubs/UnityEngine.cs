@@ -20,6 +20,11 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 v, float f) => new Vector3(v.x * f, v.y * f, v.z * f);
     }
 
+    public struct Vector2
+    {
+        public static Vector2 zero => default;
+    }
+
     public class Object
     {
         public string name;
@@ -140,6 +145,8 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public bool simulated = true;
+        public Vector2 velocity;
+        public float angularVelocity;
     }
 
     public class Collision2D
@@ -155,7 +162,6 @@ namespace UnityEngine
 
     public static class Resources
     {
-        // The embedded JSON resource of that name, or null where there is none.
         public static T Load<T>(string path) where T : Object
         {
             using var stream = typeof(Resources).Assembly.GetManifestResourceStream(path);
@@ -163,7 +169,6 @@ namespace UnityEngine
         }
     }
 
-    // The mouse, as the host sets it before each frame.
     public static class Input
     {
         public static Vector3 mousePosition;
@@ -206,7 +211,6 @@ namespace UnityEngine
 
         private static List<MonoBehaviour> Scripts() => objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
-        // Calls a script's method by name, private ones too.
         internal static void Call(Component c, string method, params object[] args)
         {
             c.GetType().GetMethod(method, All)?.Invoke(c, args);
