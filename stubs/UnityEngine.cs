@@ -41,7 +41,6 @@ namespace UnityEngine
             foreach (Component c in copies.Values)
             {
                 c.gameObject = copy;
-                if (c is MonoBehaviour m) (m.woken, m.started, m.routine) = (false, false, null);
                 foreach (FieldInfo f in c.GetType().GetFields(Engine.All))
                 {
                     if (f.GetValue(c) is Component r && copies.TryGetValue(r, out Component rc)) f.SetValue(c, rc);
@@ -247,7 +246,6 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        // The host's scene builders.
         public static Action[] builds;
         public static void LoadScene(int buildIndex)
         {

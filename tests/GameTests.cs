@@ -48,10 +48,11 @@ public class GameTests
         Ball left = Place(SizeOfType.np, true, 0);
         Ball right = Place(SizeOfType.np, true, 0.6f);
         Ball other = Place(SizeOfType.np, false, 1.2f);
+        right.GetComponent<Rigidbody2D>().angularVelocity = 1;
         Program.Play(0, false);
         Assert.Equal((SizeOfType.npp, SizeDataConfig.Config.sizeOf[2].size), (left.size, left.transform.localScale.x));
         Assert.False(right.gameObject.activeSelf);
-        Assert.Same(right, BoolPool.Instance.GetBall());
+        Assert.Equal((right, 0f), (BoolPool.Instance.GetBall(), right.GetComponent<Rigidbody2D>().angularVelocity));
         Assert.Equal((SizeOfType.np, 14), (other.size, soure));
     }
 
