@@ -20,7 +20,7 @@ public static class Program
         Ball ball = model.AddComponent<Ball>();
         ball.img = model.AddComponent<Image>();
         model.AddComponent<Rigidbody2D>();
-        BoolPool pool = managers.AddComponent<BoolPool>();
+        BallPool pool = managers.AddComponent<BallPool>();
         pool.par = new GameObject("Balls").transform;
         pool.SetModel(ball);
         GameObject panel = new GameObject("GameOver");

@@ -34,7 +34,7 @@ public class Ball : MonoBehaviour
                 // Score grows with the absorbed size: size n adds 13, np adds 14.
                 SoureManager.soure.AddSoure((int)target.size + 13);
                 SetValue(this.size + 1);
-                BoolPool.Instance.ReturnBall(target);
+                BallPool.Instance.ReturnBall(target);
                 VoiceManager.instance.PlaySondEffect(0);
                 // Reaching end stops further merges by the guard above and records this ball's
                 // colour as the winner.

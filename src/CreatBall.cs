@@ -42,7 +42,7 @@ public class CreatBall : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        curBall = BoolPool.Instance.GetBall();
+        curBall = BallPool.Instance.GetBall();
         curBall.transform.position = creatPoint.position;
         curBall.SetValue(SizeOfType.n);
 
@@ -96,7 +96,7 @@ public class CreatBall : MonoBehaviour
         if (creatNum > 20) size = 2;
         if (creatNum > 40) size = 3;
         CreatX += temp ? 10 : -10;
-        curBall = BoolPool.Instance.GetBall();
+        curBall = BallPool.Instance.GetBall();
         curBall.transform.position = creatPoint.position;
         curBall.SetValue((SizeOfType)Random.Range(0, size + 1), temp);
         isCreat = false;

@@ -15,7 +15,7 @@ public class GameTests
 
     private static Ball Place(SizeOfType size, bool types, float x)
     {
-        Ball ball = BoolPool.Instance.GetBall();
+        Ball ball = BallPool.Instance.GetBall();
         ball.SetValue(size, types);
         ball.transform.position = new Vector3(x, 0, 0);
         ball.GetComponent<Rigidbody2D>().simulated = true;
@@ -52,7 +52,7 @@ public class GameTests
         Program.Play(0, false);
         Assert.Equal((SizeOfType.npp, SizeDataConfig.Config.sizeOf[2].size), (left.size, left.transform.localScale.x));
         Assert.False(right.gameObject.activeSelf);
-        Assert.Equal((right, 0f), (BoolPool.Instance.GetBall(), right.GetComponent<Rigidbody2D>().angularVelocity));
+        Assert.Equal((right, 0f), (BallPool.Instance.GetBall(), right.GetComponent<Rigidbody2D>().angularVelocity));
         Assert.Equal((SizeOfType.np, 14), (other.size, soure));
     }
 

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class BoolPool : MonoBehaviour
+public class BallPool : MonoBehaviour
 {
     [SerializeField]
     private Ball bamoder;
@@ -10,7 +10,7 @@ public class BoolPool : MonoBehaviour
     private Transform HidePar;
     public Transform par;
     private Stack<Ball> pool = new Stack<Ball>();
-    public static BoolPool Instance = null;
+    public static BallPool Instance = null;
     private int test = 0;
 
 
