@@ -13,7 +13,7 @@ public static class Program
     {
         GameObject managers = new GameObject("Managers");
         managers.AddComponent<AudioSource>();
-        managers.AddComponent<SoureManager>().onSoureChange += soure => Console.WriteLine("score " + soure);
+        managers.AddComponent<ScoreManager>().onScoreChange += score => Console.WriteLine("score " + score);
         managers.AddComponent<VoiceManager>().clips = new[] { new AudioClip { name = "merge" } };
         GameObject model = new GameObject("Ball");
         model.SetActive(false);

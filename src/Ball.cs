@@ -32,7 +32,7 @@ public class Ball : MonoBehaviour
             if (target.transform.position.y > transform.position.y || target.transform.position.x > transform.position.x)
             {
                 // Score grows with the absorbed size: size n adds 13, np adds 14.
-                SoureManager.soure.AddSoure((int)target.size + 13);
+                ScoreManager.score.AddScore((int)target.size + 13);
                 SetValue(this.size + 1);
                 BallPool.Instance.ReturnBall(target);
                 VoiceManager.instance.PlaySondEffect(0);

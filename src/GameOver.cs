@@ -16,6 +16,6 @@ public class GameOver : MonoBehaviour
     private void Start()
     {
         // Read in Start so the score manager's Awake has already run.
-        source.text = string.Format("最终得分为：{0}分", SoureManager.soure.GetSoure());
+        source.text = string.Format("最终得分为：{0}分", ScoreManager.score.GetScore());
     }
 }

@@ -43,8 +43,8 @@ public class GameTests
     [Fact]
     public void TouchingBallsOfOneSizeAndColourMerge()
     {
-        int soure = 0;
-        SoureManager.soure.onSoureChange += value => soure = value;
+        int score = 0;
+        ScoreManager.score.onScoreChange += value => score = value;
         Ball left = Place(SizeOfType.np, true, 0);
         Ball right = Place(SizeOfType.np, true, 0.6f);
         Ball other = Place(SizeOfType.np, false, 1.2f);
@@ -53,7 +53,7 @@ public class GameTests
         Assert.Equal((SizeOfType.npp, SizeDataConfig.Config.sizeOf[2].size), (left.size, left.transform.localScale.x));
         Assert.False(right.gameObject.activeSelf);
         Assert.Equal((right, 0f), (BallPool.Instance.GetBall(), right.GetComponent<Rigidbody2D>().angularVelocity));
-        Assert.Equal((SizeOfType.np, 14), (other.size, soure));
+        Assert.Equal((SizeOfType.np, 14), (other.size, score));
     }
 
     [Fact]
@@ -67,6 +67,6 @@ public class GameTests
         Program.Play(0, false);
         Assert.Equal("最终得分为：18分", Program.gameOver.source.text);
         Program.gameOver.thisbtn.onClick.Invoke();
-        Assert.Equal((0, false), (SoureManager.soure.GetSoure(), Program.gameOver.gameObject.activeSelf));
+        Assert.Equal((0, false), (ScoreManager.score.GetScore(), Program.gameOver.gameObject.activeSelf));
     }
 }
