@@ -35,7 +35,7 @@ public class Ball : MonoBehaviour
                 ScoreManager.score.AddScore((int)target.size + 13);
                 SetValue(this.size + 1);
                 BallPool.Instance.ReturnBall(target);
-                VoiceManager.instance.PlaySondEffect(0);
+                VoiceManager.instance.PlaySoundEffect(0);
                 // Reaching end stops further merges by the guard above and records this ball's
                 // colour as the winner.
                 if (size == SizeOfType.end) BallManager.manage.Wins = types;

@@ -15,7 +15,7 @@ public class VoiceManager : MonoBehaviour
     /// <summary>
     /// PlayOneShot lets effects overlap; clipIndex must be inside clips.
     /// </summary>
-    public void PlaySondEffect(int clipIndex)
+    public void PlaySoundEffect(int clipIndex)
     {
         source.PlayOneShot(clips[clipIndex]);
 
