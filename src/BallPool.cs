@@ -11,7 +11,7 @@ public class BallPool : MonoBehaviour
     public Transform par;
     private Stack<Ball> pool = new Stack<Ball>();
     public static BallPool Instance = null;
-    private int test = 0;
+    private int count = 0;
 
 
     public void SetModel(Ball ball)
@@ -37,10 +37,10 @@ public class BallPool : MonoBehaviour
         }
         else
         {
-            _ball = GameObject.Instantiate<Ball>(bamoder);
-            _ball.name = test.ToString();
+            _ball = GameObject.Instantiate(bamoder);
+            _ball.name = count.ToString();
             _ball.transform.SetParent(par);
-            test++;
+            count++;
         }
         // Physics stays off so the held ball does not fall until released.
         _ball.GetComponent<Rigidbody2D>().simulated = false;
@@ -55,7 +55,6 @@ public class BallPool : MonoBehaviour
     {
         target.GetComponent<Rigidbody2D>().simulated = false;
         target.gameObject.SetActive(false);
-        target.GetComponent<Rigidbody2D>().simulated = false;
         pool.Push(target);
     }
 }
