@@ -12,7 +12,7 @@ public class CreatBall : MonoBehaviour
     /// Setting clamps to the side points; outside them the ball snaps to that point's full
     /// position, not just its x.
     /// </summary>
-    private Vector3 distance
+    private Vector3 ballPosition
     {
         get
         {
@@ -37,7 +37,7 @@ public class CreatBall : MonoBehaviour
     private float curMousePos = 0;
     private bool isCreat;
     private int creatNum;
-    private int CreatX = 50;
+    private int colourBias = 50;
 
     // Start is called before the first frame update
     void Start()
@@ -62,21 +62,21 @@ public class CreatBall : MonoBehaviour
         if (Input.GetMouseButton(0))
         {
             mousePos = Input.mousePosition.x * transform.lossyScale.x;
-            distance = new Vector3(mousePos - curMousePos + distance.x, distance.y, distance.z);
+            ballPosition = new Vector3(mousePos - curMousePos + ballPosition.x, ballPosition.y, ballPosition.z);
             curMousePos = mousePos;
         }
         if (Input.GetMouseButtonUp(0))
         {
 
-            // Crea checks isCreat itself, so a second release before it sets the flag starts no
+            // Create checks isCreat itself, so a second release before it sets the flag starts no
             // second drop.
-            StartCoroutine(Crea());
+            StartCoroutine(Create());
         }
 
 
     }
 
-    private IEnumerator Crea()
+    private IEnumerator Create()
     {
         if (isCreat) yield break;
 
@@ -88,17 +88,17 @@ public class CreatBall : MonoBehaviour
 
         yield return new WaitForSeconds(0.3f);
 
-        // CreatX shifts by 10 toward the colour not just picked, pushing the two colours toward
+        // colourBias shifts by 10 toward the colour not just picked, pushing the two colours toward
         // balance.
-        bool temp = Random.Range(0, 100) > CreatX;
+        bool types = Random.Range(0, 100) > colourBias;
         int size = 1;
         // Largest spawn size grows from n or np to nppp as drops pass 20 and 40.
         if (creatNum > 20) size = 2;
         if (creatNum > 40) size = 3;
-        CreatX += temp ? 10 : -10;
+        colourBias += types ? 10 : -10;
         curBall = BallPool.Instance.GetBall();
         curBall.transform.position = creatPoint.position;
-        curBall.SetValue((SizeOfType)Random.Range(0, size + 1), temp);
+        curBall.SetValue((SizeOfType)Random.Range(0, size + 1), types);
         isCreat = false;
         creatNum++;
     }
