@@ -58,9 +58,4 @@ public class Ball : MonoBehaviour
         SetValue(value);
     }
 
-    private void Awake()
-    {
-
-    }
-
 }
